@@ -3,9 +3,7 @@ using Obneria.Components;
 using Obneria.Components.Interfaces;
 using Obneria.Signals;
 using Obneria.Ui;
-using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Obneria.Ux
 {

@@ -104,11 +104,8 @@ namespace Obneria.Ux
                 _currentCode = _currentCode.Remove(0, 1);
             }
             
-            // The display is updated before the new digit is appended, so it shows the entry
-            // without the latest digit.
-            _view.SetQueue(_currentCode);
-            
             _currentCode += digit;
+            _view.SetQueue(_currentCode);
             
             D.Log("currentQueue", _currentCode);
             D.Log("currentPass", _lock.Password);

@@ -2,7 +2,6 @@ using Acme.Gui;
 using Advertising;
 using Advertising.Enums;
 using Backpack;
-using Cola;
 using Obneria.Components;
 using Obneria.Gameplay;
 using Obneria.Helpers;

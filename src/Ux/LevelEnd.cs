@@ -5,7 +5,7 @@ using Zenject;
 namespace Obneria.Ux
 {
     /// <summary>
-    /// Level end screen. Continue does nothing; the menu button returns to Menu.
+    /// Level end screen. Continue opens Game on the next level; the menu button returns to Menu.
     /// </summary>
     public class LevelEnd : UxManager
     {
@@ -26,16 +26,19 @@ namespace Obneria.Ux
 
         private void OnContinue()
         {
+            _transitions.Game.Fire();
         }
 
         public class Transitions
         {
             public readonly OpenSignal<Menu> Menu;
+            public readonly OpenSignal<Game> Game;
             
             [Inject]
             public Transitions(WindowManager window)
             {
                 Menu = window.Window<Menu>();
+                Game = window.Window<Game>();
             }
         }
     }
