@@ -1,6 +1,9 @@
 using UnityEngine;
 using Xunit;
 
+/// <summary>
+/// The game screen: backpack, pause, hints and the level end.
+/// </summary>
 public class GameTests : PlayTest
 {
     [Fact]

@@ -2,6 +2,9 @@ using Obneria.Components;
 using UnityEngine;
 using Xunit;
 
+/// <summary>
+/// Each lock window opened from its trigger in a room and solved, with the rules its checks rest on.
+/// </summary>
 public class LockTests : PlayTest
 {
     private const string ErrorEvent = "event GAME.level.error.action {\"Level_number\":{\"";

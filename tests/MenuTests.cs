@@ -1,6 +1,9 @@
 using UnityEngine;
 using Xunit;
 
+/// <summary>
+/// Menu, options, level select and the 4:3 layout, played from the start.
+/// </summary>
 public class MenuTests : PlayTest
 {
     [Fact]
