@@ -38,9 +38,9 @@ public class Host
             Room(game, "room1", "Look under the clock.", ("code", "CodeLockController", "1234")),
             Room(game, "room2", "Count the steps.", ("CodeOther", "CodeLockControllerOther", "4321"),
                 ("curbstone", "CurbstoneLockController", "789"), ("compass", "CompassLockController", "NES"),
-                ("door", "DoorLockController", "102"), ("dials", "ControllerLockController", ""),
-                ("rings", "RingLockController", ""), ("wires", "WiresLockController", ""),
-                ("fifteen", "BarleyBreakLockController", ""))
+                ("door", "DoorLockController", "102"), ("hatch", "DoorLockController", "012"),
+                ("dials", "ControllerLockController", ""), ("rings", "RingLockController", ""),
+                ("wires", "WiresLockController", ""), ("fifteen", "BarleyBreakLockController", ""))
         });
         Item(Find("Root/_game/room1").transform, "handle");
         Item(Find("Root/_game/room1").transform, "blade");

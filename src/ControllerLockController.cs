@@ -74,6 +74,7 @@ public class ControllerLockController : UxManager,IPuzzle
         else if (_lock.Uid != trigger.Uid)
         {
             _lock = trigger;
+            ResetPuzzle();
         }
     }
 }

@@ -62,7 +62,7 @@ public class LockTests : PlayTest
     }
 
     [Fact]
-    public void DoorLockOpensWhenThePinsStandRightAndReturns()
+    public void DoorLockOpensWhenThePinsStandRightAndStartsAfreshForAnotherDoor()
     {
         EnterSecondRoom();
         Click("_game/room2/door", "_doorLock/_pins/0", "_doorLock/_pins/1");
@@ -70,13 +70,19 @@ public class LockTests : PlayTest
         Assert.Contains("at (100, 0, 0)", Show("_doorLock/_pins/1"));
         Assert.EndsWith("windows: _game", Click("_doorLock/_pins/1"));
         Assert.True(Solved("room2/door"));
+        Click("_game/room2/hatch", "_doorLock/_pins/1");
+        Assert.Contains("at (100, 0, 0)", Show("_doorLock/_pins/1"));
     }
 
     [Fact]
-    public void DialLockOpensWhenTheDialsMatch()
+    public void DialLockDropsTapsDuringATurnAndOpensWhenTheDialsMatch()
     {
         EnterSecondRoom();
-        Click("_game/room2/dials", "_controllerLock/_firstController", "_controllerLock/_secondController", "_controllerLock/_threeController");
+        Click("_game/room2/dials");
+        GameObject.Find("Root/_controllerLock/_firstController").SendMessage("OnClick");
+        Click("_controllerLock/_firstController");
+        Assert.Equal(1, Count(ErrorEvent));
+        Click("_controllerLock/_secondController", "_controllerLock/_threeController");
         Assert.False(Solved("room2/dials"));
         Click("_controllerLock/_fourController");
         Assert.Contains("z 45", Show("_controllerLock/_fourController"));

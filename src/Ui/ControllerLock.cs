@@ -36,19 +36,21 @@ namespace Obneria.Ui
         private bool _ready = true;
 
         /// <summary>
-        /// Turns the tapped controller by -45 degrees over 0.1 s. The target is built from the
-        /// current eulerAngles.z, so a tap during a running tween starts from a mid-turn angle.
+        /// Turns the tapped controller by -45 degrees over 0.1 s. Taps are dropped until the turn
+        /// ends.
         /// </summary>
         public void RotateController(Transform onConrtoller)
         {
             if (_solved) return;
             if(!_ready) return;
+            _ready = false;
             onConrtoller
                 .DORotate(new Vector3(0, 0, onConrtoller.eulerAngles.z - 45), 0.1f)
                 .OnComplete(() =>
                 {
                     // Runs only after the tween ends, so the angles it reads are the final ones.
                     CheckMatch();
+                    SetReady();
                 });
             Debug.Log(_firstController.transform.eulerAngles.z);
             Debug.Log(_secondController.transform.eulerAngles.z);
@@ -67,6 +69,8 @@ namespace Obneria.Ui
             _secondController.gameObject.UnlistenClick();
             _threeController.gameObject.UnlistenClick();
             _fourController.gameObject.UnlistenClick();
+            _background.UnlistenClick();
+            _base.UnlistenClick();
         }
 
         public void MarkSolved(bool state)
@@ -89,14 +93,14 @@ namespace Obneria.Ui
 
         /// <summary>
         /// Solved only when the rounded angles are 90, 0, 135 and 45 in that controller order.
-        /// Unity reports eulerAngles.z in 0..360, so a 360 result would not count as 0.
+        /// Unity reports eulerAngles.z in 0..360, and a reading just under 360 counts as 0.
         /// </summary>
         private void CheckMatch()
         {
             // Rounding absorbs float drift from the tween. For example, 89.9998 rounds to 90.
             if (Math.Round(_firstController.transform.eulerAngles.z) == 90)
             {
-                if (Math.Round(_secondController.transform.eulerAngles.z) == 0)
+                if (Math.Round(_secondController.transform.eulerAngles.z) % 360 == 0)
                 {
                     if (Math.Round(_threeController.transform.eulerAngles.z) == 135)
                     {

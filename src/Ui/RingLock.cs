@@ -88,6 +88,7 @@ namespace Obneria.Ui
             _outerRing.gameObject.UnlistenClick();
             _middleRing.gameObject.UnlistenClick();
             _innerRing.gameObject.UnlistenClick();
+            _background.UnlistenClick();
         }
         
         public void MarkSolved(bool state)
@@ -108,13 +109,12 @@ namespace Obneria.Ui
 
         private void CheckMatch()
         {
-            // eulerAngles.z lies in 0..360, so a value landing near 360 instead of 0 fails this
-            // test.
-            if (Math.Abs(_outerRing.transform.eulerAngles.z) < 0.1f)
+            // eulerAngles.z lies in 0..360, so a value landing just under 360 counts as 0 too.
+            if (Math.Abs(Math.IEEERemainder(_outerRing.transform.eulerAngles.z, 360)) < 0.1f)
             {
-                if (Math.Abs(_middleRing.transform.eulerAngles.z) < 0.1f)
+                if (Math.Abs(Math.IEEERemainder(_middleRing.transform.eulerAngles.z, 360)) < 0.1f)
                 {
-                    if (Math.Abs(_innerRing.transform.eulerAngles.z) < 0.1f)
+                    if (Math.Abs(Math.IEEERemainder(_innerRing.transform.eulerAngles.z, 360)) < 0.1f)
                     {
                         D.Log("Solved!");
                         _onMatch();

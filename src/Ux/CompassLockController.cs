@@ -134,20 +134,16 @@ namespace Obneria.Ux
             _ready = true;
         }
         
-        /// <summary>
-        /// _currentCode is not cleared here, so the direction window carries over from the earlier
-        /// path.
-        /// </summary>
         public void ResetPuzzle()
         {
             _lock.Reset();
+            _currentCode = string.Empty;
             _currentPoint = _view.StartPoint;
             _view.ResetBall();
         }
 
         /// <summary>
-        /// Only the first trigger resets. A different Uid just replaces the lock and keeps the view
-        /// state.
+        /// A new trigger resets the puzzle; the same one keeps its state.
         /// </summary>
         public void SetLock(LockTrigger trigger)
         {
@@ -159,6 +155,7 @@ namespace Obneria.Ux
             else if (_lock.Uid != trigger.Uid)
             {
                 _lock = trigger;
+                ResetPuzzle();
             }
         }
     }

@@ -112,6 +112,7 @@ namespace Obneria.Ux
             else if (_lock.Uid != trigger.Uid)
             {
                 _lock = trigger;
+                ResetPuzzle();
             }
         }
     }

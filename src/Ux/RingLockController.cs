@@ -65,6 +65,7 @@ namespace Obneria.Ux
             else if (_lock.Uid != trigger.Uid)
             {
                 _lock = trigger;
+                ResetPuzzle();
             }
         }
     }

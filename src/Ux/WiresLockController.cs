@@ -91,6 +91,7 @@ namespace Obneria.Ux
             else if (_lock.Uid != trigger.Uid)
             {
                 _lock = trigger;
+                ResetPuzzle();
             }
         }
     }
