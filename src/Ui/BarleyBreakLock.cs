@@ -46,7 +46,7 @@ namespace Obneria.Ui
         /// <summary>
         /// Puts tile locations[i] at place i.
         /// </summary>
-        public void SetPositonCells(int[] locations)
+        public void SetPositionCells(int[] locations)
         {
             for (var i = 0; i < locations.Length; i++)
             {

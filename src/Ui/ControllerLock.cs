@@ -39,13 +39,13 @@ namespace Obneria.Ui
         /// Turns the tapped controller by -45 degrees over 0.1 s. Taps are dropped until the turn
         /// ends.
         /// </summary>
-        public void RotateController(Transform onConrtoller)
+        public void RotateController(Transform controller)
         {
             if (_solved) return;
             if(!_ready) return;
             _ready = false;
-            onConrtoller
-                .DORotate(new Vector3(0, 0, onConrtoller.eulerAngles.z - 45), 0.1f)
+            controller
+                .DORotate(new Vector3(0, 0, controller.eulerAngles.z - 45), 0.1f)
                 .OnComplete(() =>
                 {
                     // Runs only after the tween ends, so the angles it reads are the final ones.

@@ -50,7 +50,7 @@ namespace Obneria.Ui
                 });
             }
             
-            SetButtonBackTo4x4();
+            SetButtonBackTo4x3();
         }
 
         public override void Unlisten()
@@ -67,7 +67,7 @@ namespace Obneria.Ui
         /// Shifts and shrinks the back button and resizes the clip region on 4:3 screens. _move3x4
         /// keeps repeated Listen calls from applying the offsets twice.
         /// </summary>
-        private void SetButtonBackTo4x4()
+        private void SetButtonBackTo4x3()
         {
             if (Aspect.Aspect() != Enums.AspectRatio.Ratio4x3)
             {

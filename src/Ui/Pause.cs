@@ -43,7 +43,7 @@ namespace Obneria.Ui
             _back.Listen(onBack);
             _menu.Listen(onMenu);
             
-            SetLogoTo4x3();
+            SetBackTo4x3();
         }
 
         public override void Unlisten()
@@ -55,10 +55,10 @@ namespace Obneria.Ui
         }
         
         /// <summary>
-        /// On 4:3 screens it also scales the background, despite the method name. It runs at most
-        /// once per instance.
+        /// On 4:3 screens it scales the background and lowers the logo. It runs at most once per
+        /// instance.
         /// </summary>
-        private void SetLogoTo4x3()
+        private void SetBackTo4x3()
         {
             if (Aspect.Aspect() != Utils.Enums.AspectRatio.Ratio4x3)
             {

@@ -35,11 +35,11 @@ namespace Obneria.Ui
         [SerializeField]
         private UILabel _getTipText;
 
-        public void Listen(Action onGet, Action onClose, Action OnNoInet)
+        public void Listen(Action onGet, Action onClose, Action onNoInet)
         {
             _getTip.Listen(onGet);
             _closeButton.Listen(onClose);
-            _noInetButton.Listen(OnNoInet);
+            _noInetButton.Listen(onNoInet);
         }
 
         public override void Unlisten()

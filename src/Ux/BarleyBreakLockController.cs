@@ -59,7 +59,7 @@ namespace Obneria.Ux
             _locations[from] = _locations[to];
             _locations[to] = temp;
             
-            _view.SetPositonCells(_locations);
+            _view.SetPositionCells(_locations);
         }
 
         public override void Listen()
@@ -171,7 +171,7 @@ namespace Obneria.Ux
                 _locations[i] = START_LOCATIONS[i];
             }
             
-            _view.SetPositonCells(_locations);
+            _view.SetPositionCells(_locations);
         }
         
         /// <summary>
