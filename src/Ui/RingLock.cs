@@ -85,9 +85,9 @@ namespace Obneria.Ui
 
         public override void Unlisten()
         {
-            _outerRing.gameObject.UnlistenClick();
-            _middleRing.gameObject.UnlistenClick();
-            _innerRing.gameObject.UnlistenClick();
+            _outerRing.UnlistenClick();
+            _middleRing.UnlistenClick();
+            _innerRing.UnlistenClick();
             _background.UnlistenClick();
         }
         
@@ -128,19 +128,19 @@ namespace Obneria.Ui
             // position is checked.
             string log = "{\"Level_number\":{\"" + ActionList.Instance._numberlevel + "\":{\"" + ActionList.Instance._listTrueAction[ActionList.Instance._listTrueAction.Count - 1] + "\":{\"RingLock_input_password\": \"Error\"}}}}";
             Debug.Log(log);
-            Dictionary<string, object> text = new Dictionary<string, object>();
-            text.Add("RingLock_input_password", "Error");
+            Dictionary<string, object> input = new Dictionary<string, object>();
+            input.Add("RingLock_input_password", "Error");
  
-            var newlevelnumber = new Dictionary<string, object>();
-            newlevelnumber.Add(ActionList.Instance._listTrueAction[ActionList.Instance._listTrueAction.Count - 1], text);
+            var action = new Dictionary<string, object>();
+            action.Add(ActionList.Instance._listTrueAction[ActionList.Instance._listTrueAction.Count - 1], input);
  
-            var data = new Dictionary<string, object>();
-            data.Add(ActionList.Instance._numberlevel, newlevelnumber);
+            var level = new Dictionary<string, object>();
+            level.Add(ActionList.Instance._numberlevel, action);
  
-            var jsondata = new Dictionary<string, object>();
-            jsondata.Add("Level_number", data);
+            var parameters = new Dictionary<string, object>();
+            parameters.Add("Level_number", level);
  
-            AnalyticsSingle.Controller.SendEvent("GAME.level.error.action", jsondata);
+            AnalyticsSingle.Controller.SendEvent("GAME.level.error.action", parameters);
         }
 
         #endregion

@@ -74,27 +74,27 @@ namespace Obneria.Ux
                     Debug.Log("passwordFalse");
                     string data = "{\"Level_number\":{\"" + ActionList.Instance._numberlevel + "\":{\"" +
                                   ActionList.Instance._listTrueAction[ActionList.Instance._listTrueAction.Count - 1] +
-                                  "\":{\"Compass_input_password\": \"" + "Error" + "\"}}}}";
+                                  "\":{\"Compass_input_password\": \"Error\"}}}}";
                     Debug.Log(data);
 
-                    Dictionary<string, System.Object> param2 = new Dictionary<string, System.Object>()
+                    Dictionary<string, System.Object> input = new Dictionary<string, System.Object>()
                     {
                         {"Compass_input_password", "Error"}
                     };
 
-                    Dictionary<string, System.Object> param3 = new Dictionary<string, System.Object>()
+                    Dictionary<string, System.Object> action = new Dictionary<string, System.Object>()
                     {
-                        { ActionList.Instance._listTrueAction[ActionList.Instance._listTrueAction.Count - 1], param2 }
+                        { ActionList.Instance._listTrueAction[ActionList.Instance._listTrueAction.Count - 1], input }
                     };
 
-                    Dictionary<string, System.Object> param4 = new Dictionary<string, System.Object>()
+                    Dictionary<string, System.Object> level = new Dictionary<string, System.Object>()
                     {
-                        { ActionList.Instance._numberlevel, param3 }
+                        { ActionList.Instance._numberlevel, action }
                     };
 
                     Dictionary<string, System.Object> parameters = new Dictionary<string, System.Object>()
                     {
-                        { "Level_number", param4 }
+                        { "Level_number", level }
                     };
 
                     AnalyticsSingle.Controller.SendEvent("GAME.level.error.action", parameters);
