@@ -175,8 +175,7 @@ namespace Obneria.Ux
         }
         
         /// <summary>
-        /// Only the first trigger resets the board. Switching to a lock with a different Uid keeps
-        /// the current tile layout.
+        /// A new trigger resets the board; the same one keeps its tile layout.
         /// </summary>
         public void SetLock(LockTrigger trigger)
         {
